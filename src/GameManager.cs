@@ -118,8 +118,8 @@ public class GameManager : MonoBehaviour {
 			go个人.SetActive(false);
 			go排行.SetActive(false);
 		}
-		// This branch leaves go游戏 as it was and hides only go排行.
 		if (type == "个人") {
+			go游戏.SetActive(false);
 			go个人.SetActive(true);
 			go排行.SetActive(false);
 		}
@@ -336,9 +336,7 @@ public class GameManager : MonoBehaviour {
 	#region Playerpref数据保存
 	#region data基础信息
 	private void 基础数据读取() {
-		// No separator goes between the folder path and the file name, so the file is written next
-		// to persistentDataPath, not inside it.
-		string 完整路径 = Application.persistentDataPath + "基础数据" + ".txt";
+		string 完整路径 = Application.persistentDataPath + "/基础数据" + ".txt";
 		if (System.IO.File.Exists(完整路径)) {
 			string txt = System.IO.File.ReadAllText(完整路径);
 			LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
@@ -357,14 +355,14 @@ public class GameManager : MonoBehaviour {
 		string saveText = 加密(jsonList);
 		System.IO.StreamWriter writer;
 		// CreateText overwrites the whole file each time it saves.
-		writer = System.IO.File.CreateText(Application.persistentDataPath + "基础数据" + ".txt");
+		writer = System.IO.File.CreateText(Application.persistentDataPath + "/基础数据" + ".txt");
 		writer.Write(saveText);
 		writer.Close();
 	}
 	#endregion
 	#region data个人
 	private void 个人数据读取() {
-		string 完整路径 = Application.persistentDataPath + "个人数据" + ".txt";
+		string 完整路径 = Application.persistentDataPath + "/个人数据" + ".txt";
 		if (System.IO.File.Exists(完整路径)) {
 			string txt = System.IO.File.ReadAllText(完整路径);
 			LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
@@ -380,14 +378,14 @@ public class GameManager : MonoBehaviour {
 		string jsonList = System.Text.RegularExpressions.Regex.Unescape(LitJson.JsonMapper.ToJson(list个人));
 		string saveText = 加密(jsonList);
 		System.IO.StreamWriter writer;
-		writer = System.IO.File.CreateText(Application.persistentDataPath + "个人数据" + ".txt");
+		writer = System.IO.File.CreateText(Application.persistentDataPath + "/个人数据" + ".txt");
 		writer.Write(saveText);
 		writer.Close();
 	}
 	#endregion
 	#region data游戏
 	private void 游戏数据读取() {
-		string 完整路径 = Application.persistentDataPath + "游戏数据" + ".txt";
+		string 完整路径 = Application.persistentDataPath + "/游戏数据" + ".txt";
 		if (System.IO.File.Exists(完整路径)) {
 			string txt = System.IO.File.ReadAllText(完整路径);
 			LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
@@ -403,14 +401,14 @@ public class GameManager : MonoBehaviour {
 		string jsonList = System.Text.RegularExpressions.Regex.Unescape(LitJson.JsonMapper.ToJson(list游戏));
 		string saveText = 加密(jsonList);
 		System.IO.StreamWriter writer;
-		writer = System.IO.File.CreateText(Application.persistentDataPath + "游戏数据" + ".txt");
+		writer = System.IO.File.CreateText(Application.persistentDataPath + "/游戏数据" + ".txt");
 		writer.Write(saveText);
 		writer.Close();
 	}
 	#endregion
 	#region data奖杯
 	private void 奖杯数据读取() {
-		string 完整路径 = Application.persistentDataPath + "奖杯数据" + ".txt";
+		string 完整路径 = Application.persistentDataPath + "/奖杯数据" + ".txt";
 		if (System.IO.File.Exists(完整路径)) {
 			string txt = System.IO.File.ReadAllText(完整路径);
 			LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
@@ -426,7 +424,7 @@ public class GameManager : MonoBehaviour {
 		string jsonList = System.Text.RegularExpressions.Regex.Unescape(LitJson.JsonMapper.ToJson(list奖杯));
 		string saveText = 加密(jsonList);
 		System.IO.StreamWriter writer;
-		writer = System.IO.File.CreateText(Application.persistentDataPath + "奖杯数据" + ".txt");
+		writer = System.IO.File.CreateText(Application.persistentDataPath + "/奖杯数据" + ".txt");
 		writer.Write(saveText);
 		writer.Close();
 	}

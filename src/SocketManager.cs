@@ -9,8 +9,8 @@ public class SocketManager : MonoBehaviour
 {
     public static SocketManager 单例;
 
-    private string ip = "203.0.113.10";
-    private int port = 10003;
+    public string ip = "203.0.113.10";
+    public int port = 10003;
     private Socket 服务器;
     private IPEndPoint 端口;
     byte[] message;
@@ -52,10 +52,15 @@ public class SocketManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs on both pause and resume, so the socket closes on either and is not reopened.
+	/// Signs off and closes on pause, and connects again on resume. Unity also sends a resume to each
+	/// object as it starts, before Start, so only a socket that was opened before is reopened.
 	/// </summary>
 	private void OnApplicationPause(bool pause) {
-		游戏退出逻辑();
+		if (pause) {
+			游戏退出逻辑();
+		} else if (服务器 != null) {
+			Start();
+		}
 	}
 
 	private void OnDestroy() {

@@ -1,0 +1,12 @@
+// A stand-in for Unity's Component, not Unity.
+namespace UnityEngine {
+	public class Component : Object {
+		public GameObject gameObject { get; internal set; }
+		public Transform transform => gameObject.transform;
+		public override string name { get => gameObject.name; set => gameObject.name = value; }
+
+		public T GetComponent<T>() => gameObject.GetComponent<T>();
+
+		internal Component Copy() => (Component)MemberwiseClone();
+	}
+}
