@@ -38,17 +38,18 @@ public class SocketManager : MonoBehaviour
 
 		#endregion
 
+        #region 开始接收数据
+
+        // Made before connecting: HandlerConnect can run at once and receives into it.
+        message = new byte[服务器.ReceiveBufferSize];
+
+		#endregion
+
 		#region 开始连接服务端
 
 		// The connection is asynchronous, so sends are ignored until HandlerConnect sets 是否连接成功.
 		服务器.BeginConnect(端口, HandlerConnect, 服务器);
         #endregion
-
-        #region 开始接收数据
-
-        message = new byte[服务器.ReceiveBufferSize];
-
-		#endregion
 	}
 
 	/// <summary>

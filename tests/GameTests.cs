@@ -44,11 +44,14 @@ public class GameTests : IDisposable {
 		}
 	}
 
-	// Visits 排行 until the ranking server has answered the game.
+	// Visits 排行 once a second until the ranking server has answered the game; a send made before the
+	// socket connects is dropped, and two sends close together may reach the server as one read.
 	static void VisitRankingUntilReplied() {
 		SocketManager.单例.所有玩家数据 = null;
 		for (int i = 0; i < 100 && SocketManager.单例.所有玩家数据 == null; i++) {
-			Do("click button排行");
+			if (i % 20 == 0) {
+				Do("click button排行");
+			}
 			Thread.Sleep(50);
 		}
 		Assert.NotNull(SocketManager.单例.所有玩家数据);
