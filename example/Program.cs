@@ -13,11 +13,9 @@ public static class Program {
 		Directory.CreateDirectory(save);
 		Scene.Build(save, args.Length > 1 ? args[1] : "127.0.0.1", args.Length > 2 ? int.Parse(args[2]) : 10003);
 		BlockingCollection<string> lines = new BlockingCollection<string>();
-		// Console.ReadLine would hold the console's lock that the frames' output waits for.
-		StreamReader input = new StreamReader(System.Console.OpenStandardInput());
 		new Thread(() => {
 			string line;
-			while ((line = input.ReadLine()) != null) {
+			while ((line = System.Console.ReadLine()) != null) {
 				lines.Add(line);
 			}
 			lines.CompleteAdding();

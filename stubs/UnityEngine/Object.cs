@@ -1,5 +1,4 @@
 // A stand-in for Unity's Object, not Unity.
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
@@ -11,13 +10,14 @@ namespace UnityEngine {
 
 		/// <summary>Copies the GameObject of original with its components, under parent, and runs their Awake.</summary>
 		public static T Instantiate<T>(T original, Transform parent) where T : Object {
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+			Component component = original as Component;
+			GameObject source = component == null ? original as GameObject : component.gameObject;
 			GameObject copy = new GameObject(source.name + "(Clone)");
 			copy.transform.parent = parent;
 			foreach (Component c in source.components) {
 				copy.Attach(c.Copy());
 			}
-			return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
+			return component == null ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf(component)];
 		}
 
 		public static T[] FindObjectsOfType<T>(bool includeInactive = false) {
