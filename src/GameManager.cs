@@ -328,7 +328,7 @@ public class GameManager : MonoBehaviour {
 		System.Security.Cryptography.ICryptoTransform cTransform = aes.CreateDecryptor();
 		byte[] toEncryptArray = System.Convert.FromBase64String(解密内容);
 		byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-		// A file that is corrupt or not Base64 throws here, and that throw escapes Awake.
+		// A file that is corrupt or not Base64 throws here; each load catches it and starts anew.
 		return System.Text.ASCIIEncoding.UTF8.GetString(resultArray);
 	}
 	#endregion
@@ -338,20 +338,26 @@ public class GameManager : MonoBehaviour {
 	private void 基础数据读取() {
 		string 完整路径 = Application.persistentDataPath + "/基础数据" + ".txt";
 		if (System.IO.File.Exists(完整路径)) {
-			string txt = System.IO.File.ReadAllText(完整路径);
-			LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
-			for (int i = 0; i < jd.Count; i++) {
-				// Each array element is turned back into JSON and mapped onto its own object.
-				Data基础信息 data = LitJson.JsonMapper.ToObject<Data基础信息>(System.Text.RegularExpressions.Regex.Unescape(jd[i].ToJson()));
-				list基础信息.Add(data);
+			try {
+				string txt = System.IO.File.ReadAllText(完整路径);
+				LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
+				for (int i = 0; i < jd.Count; i++) {
+					// Each array element is turned back into JSON and mapped onto its own object.
+					Data基础信息 data = LitJson.JsonMapper.ToObject<Data基础信息>(jd[i].ToJson());
+					list基础信息.Add(data);
+				}
+				return;
+			} catch (System.Exception e) {
+				// A corrupt or cut file is logged, and this part starts anew as with no file.
+				Debug.Log(e);
+				list基础信息.Clear();
 			}
-			return;
 		}
 		// A first run starts with 500 money, 3 premium coins, hour 0 and day 0.
 		list基础信息.Add(new Data基础信息("待取名", 500, 3,0,0));
 	}
 	private void 基础数据存储() {
-		string jsonList = System.Text.RegularExpressions.Regex.Unescape(LitJson.JsonMapper.ToJson(list基础信息));
+		string jsonList = LitJson.JsonMapper.ToJson(list基础信息);
 		string saveText = 加密(jsonList);
 		System.IO.StreamWriter writer;
 		// CreateText overwrites the whole file each time it saves.
@@ -364,13 +370,18 @@ public class GameManager : MonoBehaviour {
 	private void 个人数据读取() {
 		string 完整路径 = Application.persistentDataPath + "/个人数据" + ".txt";
 		if (System.IO.File.Exists(完整路径)) {
-			string txt = System.IO.File.ReadAllText(完整路径);
-			LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
-			for (int i = 0; i < jd.Count; i++) {
-				Data个人 data = LitJson.JsonMapper.ToObject<Data个人>(System.Text.RegularExpressions.Regex.Unescape(jd[i].ToJson()));
-				list个人.Add(data);
+			try {
+				string txt = System.IO.File.ReadAllText(完整路径);
+				LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
+				for (int i = 0; i < jd.Count; i++) {
+					Data个人 data = LitJson.JsonMapper.ToObject<Data个人>(System.Text.RegularExpressions.Regex.Unescape(jd[i].ToJson()));
+					list个人.Add(data);
+				}
+				return;
+			} catch (System.Exception e) {
+				Debug.Log(e);
+				list个人.Clear();
 			}
-			return;
 		}
 		Init个人();
 	}
@@ -387,13 +398,18 @@ public class GameManager : MonoBehaviour {
 	private void 游戏数据读取() {
 		string 完整路径 = Application.persistentDataPath + "/游戏数据" + ".txt";
 		if (System.IO.File.Exists(完整路径)) {
-			string txt = System.IO.File.ReadAllText(完整路径);
-			LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
-			for (int i = 0; i < jd.Count; i++) {
-				Data游戏 data = LitJson.JsonMapper.ToObject<Data游戏>(System.Text.RegularExpressions.Regex.Unescape(jd[i].ToJson()));
-				list游戏.Add(data);
+			try {
+				string txt = System.IO.File.ReadAllText(完整路径);
+				LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
+				for (int i = 0; i < jd.Count; i++) {
+					Data游戏 data = LitJson.JsonMapper.ToObject<Data游戏>(System.Text.RegularExpressions.Regex.Unescape(jd[i].ToJson()));
+					list游戏.Add(data);
+				}
+				return;
+			} catch (System.Exception e) {
+				Debug.Log(e);
+				list游戏.Clear();
 			}
-			return;
 		}
 		list游戏.Add(new Data游戏(1, 1, 0, 0, 0));
 	}
@@ -410,13 +426,18 @@ public class GameManager : MonoBehaviour {
 	private void 奖杯数据读取() {
 		string 完整路径 = Application.persistentDataPath + "/奖杯数据" + ".txt";
 		if (System.IO.File.Exists(完整路径)) {
-			string txt = System.IO.File.ReadAllText(完整路径);
-			LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
-			for (int i = 0; i < jd.Count; i++) {
-				Data奖杯 data = LitJson.JsonMapper.ToObject<Data奖杯>(System.Text.RegularExpressions.Regex.Unescape(jd[i].ToJson()));
-				list奖杯.Add(data);
+			try {
+				string txt = System.IO.File.ReadAllText(完整路径);
+				LitJson.JsonData jd = LitJson.JsonMapper.ToObject(解密(txt));
+				for (int i = 0; i < jd.Count; i++) {
+					Data奖杯 data = LitJson.JsonMapper.ToObject<Data奖杯>(System.Text.RegularExpressions.Regex.Unescape(jd[i].ToJson()));
+					list奖杯.Add(data);
+				}
+				return;
+			} catch (System.Exception e) {
+				Debug.Log(e);
+				list奖杯.Clear();
 			}
-			return;
 		}
 		Init奖杯();
 	}

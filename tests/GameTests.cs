@@ -125,10 +125,10 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void QuitSavesEncryptedFilesInTheSaveFolderThatTheNextRunLoads() {
+	public void QuitSavesEncryptedFilesInTheSaveFolderThatTheNextRunLoadsAndACutFileStartsAnew() {
 		NewGame();
 		Run(0.5f);
-		Do("type input游戏名 存档", "click button取名", "click button个人");
+		Do("type input游戏名 \"存档\"\\", "click button取名", "click button个人");
 		Run(0.5f);
 		Do("click button资金升级", "click button升级确认");
 		int money = gm.list基础信息[0].总资金;
@@ -140,9 +140,15 @@ public class GameTests : IDisposable {
 			Assert.DoesNotContain("级别", text);
 		}
 		NewGame();
-		Assert.Equal(("存档", money, 2, views), (gm.list基础信息[0].游戏名, gm.list基础信息[0].总资金, gm.list个人[0].级别, gm.list游戏[0].浏览量));
+		Assert.Equal(("\"存档\"\\", money, 2, views), (gm.list基础信息[0].游戏名, gm.list基础信息[0].总资金, gm.list个人[0].级别, gm.list游戏[0].浏览量));
 		Run(0.5f);
-		Assert.Equal("存档", gm.text游戏名.text);
+		Assert.Equal("\"存档\"\\", gm.text游戏名.text);
+
+		Host.Quit();
+		string basic = Path.Combine(save, "基础数据.txt");
+		File.WriteAllText(basic, File.ReadAllText(basic).Substring(0, 16));
+		NewGame();
+		Assert.Equal(("待取名", 500, 2), (gm.list基础信息[0].游戏名, gm.list基础信息[0].总资金, gm.list个人[0].级别));
 	}
 
 	[Fact]
