@@ -10,9 +10,7 @@ public class Data个人 {
 	/// </summary>
 	public Data个人() {
 	}
-	public 
-
-	Data个人(string 能力, int 级别) {
+	public Data个人(string 能力, int 级别) {
 		this.能力 = 能力;
 		this.级别 = 级别;
 	}

@@ -13,8 +13,7 @@ public class Data基础信息 {
 	/// </summary>
 	public Data基础信息() {
 	}
-	public 
-	Data基础信息(string 游戏名, int 总资金, int 玉币,int hour,int day) {
+	public Data基础信息(string 游戏名, int 总资金, int 玉币,int hour,int day) {
 		this.游戏名 = 游戏名;
 		this.总资金 = 总资金;
 		this.玉币 = 玉币;

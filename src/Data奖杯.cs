@@ -11,8 +11,7 @@ public class Data奖杯 {
 	/// </summary>
 	public Data奖杯() {
 	}
-	public 
-	Data奖杯(string 奖杯, int 时间, bool 是否达成) {
+	public Data奖杯(string 奖杯, int 时间, bool 是否达成) {
 		this.奖杯 = 奖杯;
 		this.时间 = 时间;
 		this.是否达成 = 是否达成;

@@ -9,8 +9,7 @@ public class Data排行榜 {
 	/// </summary>
 	public Data排行榜() {
 	}
-	public 
-	Data排行榜(string 游戏名, int 下载量, bool 是否有过记录) {
+	public Data排行榜(string 游戏名, int 下载量, bool 是否有过记录) {
 		this.游戏名 = 游戏名;
 		this.下载量 = 下载量;
 		this.是否有过记录 = 是否有过记录;

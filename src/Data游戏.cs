@@ -14,8 +14,7 @@ public class Data游戏 {
 	/// </summary>
 	public Data游戏() {
 	}
-	public 
-	Data游戏(int 游戏评分, int 玩家评分, int 浏览量, int 下载量, int 广告收入) {
+	public Data游戏(int 游戏评分, int 玩家评分, int 浏览量, int 下载量, int 广告收入) {
 		this.游戏评分 = 游戏评分;
 		this.玩家评分 = 玩家评分;
 		this.浏览量 = 浏览量;
