@@ -291,7 +291,7 @@ public class GameManager : MonoBehaviour {
 		while (true) {
 			hour++;
 			// Hour rolls over after 23, for example 23 becomes 0 and the day goes up by one.
-			if (hour > 23) { hour = 0; day += 1; };
+			if (hour > 23) { hour = 0; day += 1; }
 			textHour.text = hour + "时";
 			textDay.text = day + "天";
 			// Written back each tick so the next save holds the current clock.
@@ -333,10 +333,10 @@ public class GameManager : MonoBehaviour {
 	}
 	#endregion
 
-	#region Playerpref数据保存
+	#region 数据保存
 	#region data基础信息
 	private void 基础数据读取() {
-		string 完整路径 = Application.persistentDataPath + "/基础数据" + ".txt";
+		string 完整路径 = Application.persistentDataPath + "/基础数据.txt";
 		if (System.IO.File.Exists(完整路径)) {
 			try {
 				string txt = System.IO.File.ReadAllText(完整路径);
@@ -359,16 +359,15 @@ public class GameManager : MonoBehaviour {
 	private void 基础数据存储() {
 		string jsonList = LitJson.JsonMapper.ToJson(list基础信息);
 		string saveText = 加密(jsonList);
-		System.IO.StreamWriter writer;
 		// CreateText overwrites the whole file each time it saves.
-		writer = System.IO.File.CreateText(Application.persistentDataPath + "/基础数据" + ".txt");
+		System.IO.StreamWriter writer = System.IO.File.CreateText(Application.persistentDataPath + "/基础数据.txt");
 		writer.Write(saveText);
 		writer.Close();
 	}
 	#endregion
 	#region data个人
 	private void 个人数据读取() {
-		string 完整路径 = Application.persistentDataPath + "/个人数据" + ".txt";
+		string 完整路径 = Application.persistentDataPath + "/个人数据.txt";
 		if (System.IO.File.Exists(完整路径)) {
 			try {
 				string txt = System.IO.File.ReadAllText(完整路径);
@@ -388,15 +387,14 @@ public class GameManager : MonoBehaviour {
 	private void 个人数据存储() {
 		string jsonList = System.Text.RegularExpressions.Regex.Unescape(LitJson.JsonMapper.ToJson(list个人));
 		string saveText = 加密(jsonList);
-		System.IO.StreamWriter writer;
-		writer = System.IO.File.CreateText(Application.persistentDataPath + "/个人数据" + ".txt");
+		System.IO.StreamWriter writer = System.IO.File.CreateText(Application.persistentDataPath + "/个人数据.txt");
 		writer.Write(saveText);
 		writer.Close();
 	}
 	#endregion
 	#region data游戏
 	private void 游戏数据读取() {
-		string 完整路径 = Application.persistentDataPath + "/游戏数据" + ".txt";
+		string 完整路径 = Application.persistentDataPath + "/游戏数据.txt";
 		if (System.IO.File.Exists(完整路径)) {
 			try {
 				string txt = System.IO.File.ReadAllText(完整路径);
@@ -416,15 +414,14 @@ public class GameManager : MonoBehaviour {
 	private void 游戏数据存储() {
 		string jsonList = System.Text.RegularExpressions.Regex.Unescape(LitJson.JsonMapper.ToJson(list游戏));
 		string saveText = 加密(jsonList);
-		System.IO.StreamWriter writer;
-		writer = System.IO.File.CreateText(Application.persistentDataPath + "/游戏数据" + ".txt");
+		System.IO.StreamWriter writer = System.IO.File.CreateText(Application.persistentDataPath + "/游戏数据.txt");
 		writer.Write(saveText);
 		writer.Close();
 	}
 	#endregion
 	#region data奖杯
 	private void 奖杯数据读取() {
-		string 完整路径 = Application.persistentDataPath + "/奖杯数据" + ".txt";
+		string 完整路径 = Application.persistentDataPath + "/奖杯数据.txt";
 		if (System.IO.File.Exists(完整路径)) {
 			try {
 				string txt = System.IO.File.ReadAllText(完整路径);
@@ -444,8 +441,7 @@ public class GameManager : MonoBehaviour {
 	private void 奖杯数据存储() {
 		string jsonList = System.Text.RegularExpressions.Regex.Unescape(LitJson.JsonMapper.ToJson(list奖杯));
 		string saveText = 加密(jsonList);
-		System.IO.StreamWriter writer;
-		writer = System.IO.File.CreateText(Application.persistentDataPath + "/奖杯数据" + ".txt");
+		System.IO.StreamWriter writer = System.IO.File.CreateText(Application.persistentDataPath + "/奖杯数据.txt");
 		writer.Write(saveText);
 		writer.Close();
 	}
