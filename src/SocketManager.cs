@@ -12,7 +12,7 @@ public class SocketManager : MonoBehaviour
     public string ip = "203.0.113.10";
     public int port = 10003;
     private Socket 服务器;
-    private IPEndPoint 端口;
+    private IPEndPoint 服务器地址;
     byte[] message;
 
     private bool 是否连接成功;
@@ -34,7 +34,7 @@ public class SocketManager : MonoBehaviour
 
         IPAddress ipAddr = IPAddress.Parse(ip);
 
-        端口 = new IPEndPoint(ipAddr, port);
+        服务器地址 = new IPEndPoint(ipAddr, port);
 
 		#endregion
 
@@ -48,7 +48,7 @@ public class SocketManager : MonoBehaviour
 		#region 开始连接服务端
 
 		// The connection is asynchronous, so sends are ignored until HandlerConnect sets 是否连接成功.
-		服务器.BeginConnect(端口, HandlerConnect, 服务器);
+		服务器.BeginConnect(服务器地址, HandlerConnect, 服务器);
         #endregion
 	}
 
@@ -131,11 +131,9 @@ public class SocketManager : MonoBehaviour
         }
 
         //提取有效数据并解码
-        string str = System.Text.Encoding.UTF8.GetString(message, 0, leng);
-
         // Only the latest chunk is kept. A reply bigger than the buffer, or one split across
         // reads, lands as separate pieces that overwrite each other.
-        所有玩家数据 = str;
+        所有玩家数据 = System.Text.Encoding.UTF8.GetString(message, 0, leng);
 
         //重置存储数据的字节数组且继续接收消息
         message = new byte[服务器.ReceiveBufferSize];
